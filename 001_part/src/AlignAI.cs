@@ -3,6 +3,10 @@ using UnityEngine;
 [System.Serializable]
 public partial class AlignAI : MonoBehaviour
 {
+	public float speed;
+	public Vector3 fwd;
+	public Quaternion targetRotation;
+
 	public AlignAI() => 
 		speed = 0.5f;
 	
