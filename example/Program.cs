@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 // of game time, and stands in for the player's clicks and shots. Lines of its own start with "[host]".
 public static class Program
 {
-    private const float Step = 1f / 30;
+    public const float Step = 1f / 30;
 
     public static void Main (string[] args)
     {
@@ -102,7 +102,7 @@ public static class Program
     }
 
     // Stage 1 keeps its live enemies in Gameplay's list, stage 2 under its live-enemy parent.
-    private static List<GameObject> LiveEnemies ()
+    public static List<GameObject> LiveEnemies ()
     {
         List<GameObject> live = new List<GameObject> (Gameplay.enemy);
         GameObject parent = GameObject.Find ("Stage2Enemies");
@@ -111,7 +111,7 @@ public static class Program
         return live;
     }
 
-    private static void Run (float seconds)
+    public static void Run (float seconds)
     {
         for (int frame = 0; frame < Math.Round (seconds / Step); frame++)
             EngineLoop.Frame (Step);
