@@ -51,11 +51,11 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Send ("Awake", script => !script.woken, script => script.woken = true);
             Send ("Start", script => script.woken && !script.started, script => script.started = true);
-            Send ("Update", script => script.started && script.enabled, script => { });
+            Send ("Update", script => script.started && script.enabled, null);
             foreach (Routine routine in routines.ToArray ())
                 if (routine.owner.gameObject.destroyed || (Time.time >= routine.resumeAt && !Advance (routine)))
                     routines.Remove (routine);
-            Send ("LateUpdate", script => script.started && script.enabled, script => { });
+            Send ("LateUpdate", script => script.started && script.enabled, null);
         }
 
         private static void Send (string message, Func<MonoBehaviour, bool> due, Action<MonoBehaviour> mark)
@@ -63,7 +63,7 @@ namespace UnityEngine
             foreach (GameObject gameObject in GameObject.scene.ToArray ())
                 foreach (Component component in gameObject.components.ToArray ())
                     if (component is MonoBehaviour script && !gameObject.destroyed && gameObject.activeInHierarchy && due (script)) {
-                        mark (script);
+                        mark?.Invoke (script);
                         Call (script, message);
                     }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -35,8 +36,9 @@ public class GameTests
     {
         int kills = 0;
         for (int frame = 0; Gameplay.TotalEnemy > 0 && frame < 5000; frame++) {
-            if (Program.LiveEnemies ().Count > 0) {
-                Program.LiveEnemies () [0].GetComponent<vp_DamageHandler> ().Damage (1);
+            List<GameObject> live = Program.LiveEnemies ();
+            if (live.Count > 0) {
+                live [0].GetComponent<vp_DamageHandler> ().Damage (1);
                 kills++;
             }
             EngineLoop.Frame (Program.Step);
