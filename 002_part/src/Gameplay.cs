@@ -287,7 +287,7 @@ public class Gameplay : MonoBehaviour
             if (Menu.Levelno >= 1 && Menu.Levelno <= 10) {
                 // A new wave is spawned only when all enemies of the last one are gone and kills
                 // are still owed. The level is won when both the list is empty and TotalEnemy is
-                // zero or below.
+                // zero or below, unless the player has already failed it.
                 if (enemy.Count == 0 && TotalEnemy > 0) {
 
 
@@ -299,7 +299,7 @@ public class Gameplay : MonoBehaviour
                         enemy [i].GetComponent<vp_DamageHandler> ().index = i;
 
                     } //for
-                } else if (enemy.Count == 0 && TotalEnemy <= 0) {
+                } else if (enemy.Count == 0 && TotalEnemy <= 0 && !isComplete) {
 
 
                     print ("Level Complete !!");
@@ -323,7 +323,7 @@ public class Gameplay : MonoBehaviour
                     }//for
 
 
-                } else if (Estage2Parent.transform.childCount == 0 && TotalEnemy <= 0) { 
+                } else if (Estage2Parent.transform.childCount == 0 && TotalEnemy <= 0 && !isComplete) { 
 
                     print ("Level Complete !!");
                     StartCoroutine (Complete ());
@@ -390,6 +390,7 @@ public class Gameplay : MonoBehaviour
     private IEnumerator Complete ()
     {
 
+        isComplete = true;
         HideGui ();
         //playerprefs set
         if (Menu.Levelno == 1) {
