@@ -1,15 +1,12 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class AlignAI : MonoBehaviour
+public class AlignAI : MonoBehaviour
 {
-	public float speed;
+	public float speed = 0.5f;
 	public Vector3 fwd;
 	public Quaternion targetRotation;
 
-	public AlignAI() => 
-		speed = 0.5f;
-	
 	public virtual void Update() => 
 		transform.rotation = Quaternion.Slerp(transform.rotation,targetRotation,Time.deltaTime * 2);
 	
@@ -17,7 +14,7 @@ public partial class AlignAI : MonoBehaviour
 	{
 		 fwd = transform.forward;
 	
-		var hit = default(RaycastHit);
+		RaycastHit hit;
 		if(Physics.Raycast(transform.position,-Vector3.up,out hit,5))
 		{
 			if(hit.distance > 1){
