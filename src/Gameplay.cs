@@ -22,7 +22,7 @@ public class Gameplay : MonoBehaviour
     private Transform Player;
     private Transform PlayerSpawnpts;
     private Transform PlayerSpawn;
-    private int EnemySpawnStart, enemyCount, tempCount;
+    private int EnemySpawnStart, enemyCount, lastSpawnIndex;
     public static int TotalEnemy;
     private GameObject Stage2Spawn, ESpawnParent, Estage2Parent;
 
@@ -204,13 +204,13 @@ public class Gameplay : MonoBehaviour
                 PlayerSpawn = PlayerSpawnpts.transform.GetChild (i);
             }
 
-            GameObject enemy2 = GameObject.Find ("Espawn");
+            GameObject espawn = GameObject.Find ("Espawn");
             int tempCounter = 0;
 
 
             // Copies the selected spawn children into slots 0 to 5 of EnemySpawnPt.
             for (int i = EnemySpawnStart; i < EnemySpawnStart + enemyCount; i++) {
-                EnemySpawnPt [tempCounter] = enemy2.transform.GetChild (i);
+                EnemySpawnPt [tempCounter] = espawn.transform.GetChild (i);
                 tempCounter++;
             }
         }
@@ -268,7 +268,7 @@ public class Gameplay : MonoBehaviour
 
             }//for
             // Used by later waves as the last spawn index, which is 5 for six points.
-            tempCount = EnemySpawnPt.Length - 1;
+            lastSpawnIndex = EnemySpawnPt.Length - 1;
         }//if
 
 
@@ -291,7 +291,7 @@ public class Gameplay : MonoBehaviour
                 if (enemy.Count == 0 && TotalEnemy > 0) {
 
 
-                    for (int i = 0; i <= tempCount; i++) {
+                    for (int i = 0; i <= lastSpawnIndex; i++) {
                         //to instantiate enemies with weapon type and waypoint type
                         enemy.Insert (i, Instantiate (Enemies [Random.Range (0, 2)], EnemySpawnPt [i].transform.position, EnemySpawnPt [i].transform.rotation) as GameObject);
                         enemy [i].GetComponent<EnemyWayPoints> ().type = (Etype)i;
