@@ -101,8 +101,7 @@ public class EnemyWayPoints : MonoBehaviour {
 			
 			for(int i=0;i<WaypointsContainer.transform.childCount;i++){
 				
-				Transform obj=WaypointsContainer.transform.GetChild(i);
-				AllEWaypointCont[i]=obj.gameObject;
+				AllEWaypointCont[i]=WaypointsContainer.transform.GetChild(i).gameObject;
 				
 			}
 			
@@ -164,8 +163,7 @@ public class EnemyWayPoints : MonoBehaviour {
 
 			for(int i=0;i<WaypointsContainer.transform.childCount;i++){
 				
-				Transform obj=WaypointsContainer.transform.GetChild(i);
-				AllEWaypointCont[i]=obj.gameObject;
+				AllEWaypointCont[i]=WaypointsContainer.transform.GetChild(i).gameObject;
 				
 			}
 			
